@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public class gun2button : MonoBehaviour
+{
+    public bool Gun2;
+    public GameObject gun1;
+    public GameObject gun2;
+    public GameObject gun3;
+    public GameObject[] bullets;
+    public int totalbullets;
+    private int b = 3;
+
+    public gun2button()
+    {
+    }
+
+    /// <summary>
+    /// The b set in Awake is replaced by the static bullet count on the first Update.
+    /// </summary>
+    void Awake()
+    {
+
+        if (Gun2)
+        {
+            this.gun1.SetActive(false);
+            this.gun2.SetActive(true);
+            this.gun3.SetActive(false);
+            b = 3;
+        }
+        else
+        {
+            this.gun1.SetActive(false);
+            this.gun2.SetActive(false);
+            this.gun3.SetActive(true);
+            b = 5;
+        }
+    }
+
+    void Start()
+    {
+        for (int i = 0; i < totalbullets; i++)
+        {
+            bullets[i].SetActive(true);
+        }
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+		
+        b = arbazstaticclass.bullets;
+        for (int i = 0; i < bullets.Length; i++)
+        {
+            bullets[i].SetActive(false);
+        }
+
+
+        for (int i = 0; i < b && i < bullets.Length; i++)
+        {
+            bullets[i].SetActive(true);
+        }
+    }
+}
