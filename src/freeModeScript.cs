@@ -80,6 +80,7 @@ public class freeModeScript : MonoBehaviour {
 		escapeCount++;
 
 		deadCount++;
+		PlayerPrefs.SetInt ("deadCount", deadCount);
 
 		PrisonDestroySound.GetComponent<AudioSource> ().Play ();
 
