@@ -15,11 +15,12 @@ public class iTween : MonoBehaviour
         return table;
     }
 
-    /// <summary>Puts the target at the given "x", "y" or "z" and moves it back to where it was over "time" seconds.</summary>
+    /// <summary>Puts the target at the given "x", "y" or "z" and moves it back to where it was over "time" seconds;
+    /// a tween cut short still ends where it was going.</summary>
     public static void MoveFrom(GameObject target, Hashtable args)
     {
         var tween = target.GetComponent<iTween>() ?? target.AddComponent<iTween>();
-        tween.to = target.transform.position;
+        if (tween.elapsed >= tween.time) tween.to = target.transform.position;
         tween.from = new Vector3(Get(args, "x", tween.to.x), Get(args, "y", tween.to.y), Get(args, "z", tween.to.z));
         tween.time = Get(args, "time", 1);
         tween.elapsed = 0;
