@@ -24,9 +24,8 @@ private int a;
 
 			int b = 0 ;
 
-		// Random.Range with ints excludes the upper bound, so the first shot starts at a bullet
-		// from 0 to Length-2.
-		index = Random.Range (0, bullets.Length-1);
+		// Random.Range with ints excludes the upper bound, so the first shot starts at any bullet.
+		index = Random.Range (0, bullets.Length);
 		if (origin != null) {
 			
 			vec = origin.transform.position;
