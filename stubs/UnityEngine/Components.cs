@@ -5,72 +5,67 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class AnimationState
-    {
-        public float speed = 1;
-    }
+	public class AnimationState
+	{
+		public float speed = 1;
+	}
 
-    public class Animation : Behaviour
-    {
-        Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        string playing;
+	public class Animation : Behaviour
+	{
+		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		string playing;
 
-        public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : null;
+		public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : null;
 
-        public void AddClip(string newName) => states[newName] = new AnimationState();
+		public void AddClip(string newName) => states[newName] = new AnimationState();
 
-        public bool Play(string animation)
-        {
-            if (!states.ContainsKey(animation))
-            {
-                Debug.LogError("The animation state " + animation + " could not be played because it couldn't be found!");
-                return false;
-            }
-            playing = animation;
-            return true;
-        }
+		public void Play(string animation)
+		{
+			if (states.ContainsKey(animation)) playing = animation;
+			else Debug.LogError("No animation state " + animation);
+		}
 
-        public bool IsPlaying(string name) => playing == name;
+		public bool IsPlaying(string name) => playing == name;
 
-        internal override Component Clone()
-        {
-            var a = (Animation)base.Clone();
-            a.states = states.ToDictionary(s => s.Key, s => new AnimationState { speed = s.Value.speed });
-            return a;
-        }
-    }
+		internal override Component Clone()
+		{
+			var a = (Animation)base.Clone();
+			a.states = states.ToDictionary(s => s.Key, s => new AnimationState { speed = s.Value.speed });
+			return a;
+		}
+	}
 
-    public class TrailRenderer : Behaviour { }
+	public class TrailRenderer : Behaviour { }
 
-    public class AudioSource : Behaviour
-    {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
-    }
+	public class AudioSource : Behaviour
+	{
+		public bool isPlaying { get; private set; }
+		public void Play() => isPlaying = true;
+	}
 
-    public class Collision
-    {
-        public GameObject gameObject;
-    }
+	public class Collision
+	{
+		public GameObject gameObject;
+	}
 
-    /// <summary>A sphere of this radius around the object's position: all the physics the game needs.</summary>
-    public class Collider : Component
-    {
-        public bool isTrigger;
-        public float radius = 0.5f;
-    }
+	// A sphere of this radius around the object's position: all the physics the game needs.
+	public class Collider : Component
+	{
+		public bool isTrigger;
+		public float radius = 0.5f;
+	}
 }
 
 namespace UnityEngine.UI
 {
-    public class Image : Behaviour
-    {
-        float fill = 1;
-        public float fillAmount { get => fill; set => fill = System.Math.Clamp(value, 0, 1); }
-    }
+	public class Image : Behaviour
+	{
+		float fill = 1;
+		public float fillAmount { get => fill; set => fill = System.Math.Clamp(value, 0, 1); }
+	}
 
-    public class Text : Behaviour
-    {
-        public string text;
-    }
+	public class Text : Behaviour
+	{
+		public string text;
+	}
 }

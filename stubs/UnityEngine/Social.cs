@@ -5,23 +5,23 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
 {
-    public static class Social
-    {
-        public static LocalUser localUser { get; } = new LocalUser();
-        public static void ReportScore(long score, string board, Action<bool> callback) => callback(false);
-        public static void LoadScores(string leaderboardID, Action<IScore[]> callback) => callback(new IScore[0]);
-    }
+	public static class Social
+	{
+		public static LocalUser localUser { get; } = new LocalUser();
+		public static void ReportScore(long score, string board, Action<bool> callback) => callback(false);
+		public static void LoadScores(string leaderboardID, Action<IScore[]> callback) => callback(new IScore[0]);
+	}
 }
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface IScore
-    {
-        long value { get; }
-    }
+	public interface IScore
+	{
+		long value { get; }
+	}
 
-    public class LocalUser
-    {
-        public void Authenticate(Action<bool> callback) => callback(false);
-    }
+	public class LocalUser
+	{
+		public void Authenticate(Action<bool> callback) => callback(false);
+	}
 }
