@@ -10,9 +10,11 @@ Scenes.Load();
 for (string line; (line = Console.ReadLine()) != null;)
 {
 	var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-	var o = w.Length > 1 ? Scenes.Get(w[1]) : null;
 	if (w.Length == 0) continue;
-	if (w[0] == "run" && w.Length == 2 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Engine.Run(seconds);
+	var o = w.Length > 1 ? Scenes.Get(w[1]) : null;
+	bool numeric = float.TryParse(w[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out float number);
+	if (w[0] == "run" && w.Length == 2 && numeric) Engine.Run(number);
+	else if (w[0] == "upgrade" && w.Length == 2 && numeric) freeModeScript.UpgradePrisonersSpeed(number);
 	else if (w[0] == "pref" && w.Length == 3 && int.TryParse(w[2], out int value)) PlayerPrefs.SetInt(w[1], value);
 	else if ((w[0] == "tap" && w.Length == 3 || w[0] == "show" && w.Length == 2) && o == null) Console.WriteLine("no object named " + w[1]);
 	else if (w[0] == "tap" && w.Length == 3) o.SendMessage(w[2]);
