@@ -120,7 +120,8 @@ public static class Scenes
 		var rounds = new GameObject[word == "gun3" ? 10 : word == "gun3bullets" ? 3 : 5];
 		for (int i = 0; i < rounds.Length; i++) rounds[i] = Make("Round" + (i + 1), active: false);
 		foreach (var field in script.GetType().GetFields())
-			field.SetValue(script, field.FieldType == typeof(GameObject) ? Make(field.Name) : field.FieldType == typeof(GameObject[]) ? rounds : field.GetValue(script));
+			if (field.FieldType == typeof(GameObject)) field.SetValue(script, Make(field.Name));
+			else if (field.FieldType == typeof(GameObject[])) field.SetValue(script, rounds);
 		if (script is gun2button select)
 		{
 			select.Gun2 = gun2;

@@ -62,7 +62,7 @@ namespace UnityEngine
 
 	public static class Engine
 	{
-		public const float Step = 0.02f;
+		internal const float Step = 0.02f;
 		const float Early = 0.0001f;
 		internal static int frame;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
