@@ -112,7 +112,7 @@ public class freeModeScript : MonoBehaviour {
 
 		ConsoliAds.Instance.LogScreen ("User playing Free Mode Started GamePlay");
 		// The first 10 prisoners spawn one second apart, then spawnPrisonerAtStart hands over to
-		// SpawnPrisoner at the delay interval.
+		// SpawnPrisoner at the delay interval, as lowered by any speed upgrade.
 		InvokeRepeating ("spawnPrisonerAtStart", 0.1f, 1f);
 
 		number = 0;
@@ -158,7 +158,8 @@ public class freeModeScript : MonoBehaviour {
 		} else {
 
 			CancelInvoke ("spawnPrisonerAtStart");
-			InvokeRepeating ("SpawnPrisoner", 0.1f, delay);
+			CancelInvoke ("SpawnPrisoner");
+			InvokeRepeating ("SpawnPrisoner", 0.1f, newDelay);
 
 
 		}
@@ -189,7 +190,8 @@ public class freeModeScript : MonoBehaviour {
 		} else {
 
 			CancelInvoke ("spawnPrisonAfterWatchVideo");
-			InvokeRepeating ("SpawnPrisoner", 0.1f, delay);
+			CancelInvoke ("SpawnPrisoner");
+			InvokeRepeating ("SpawnPrisoner", 0.1f, newDelay);
 
 
 		}
