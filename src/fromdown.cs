@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class fromdown : MonoBehaviour
 {
-    public fromdown()
-    {
-    }
     /// <summary>
     /// Runs on every enable, so the panel slides in from the top of the screen over 1 second each
     /// time it is shown.

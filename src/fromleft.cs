@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class fromleft : MonoBehaviour
 {
-    public fromleft()
-    {
-    }
     /// <summary>
     /// Start runs only once, so the slide from x = 0 plays on the first enable only.
     /// </summary>

@@ -10,10 +10,6 @@ public class gun2button : MonoBehaviour
     public int totalbullets;
     private int b = 3;
 
-    public gun2button()
-    {
-    }
-
     /// <summary>
     /// The b set in Awake is replaced by the static bullet count on the first Update.
     /// </summary>
@@ -22,16 +18,16 @@ public class gun2button : MonoBehaviour
 
         if (Gun2)
         {
-            this.gun1.SetActive(false);
-            this.gun2.SetActive(true);
-            this.gun3.SetActive(false);
+            gun1.SetActive(false);
+            gun2.SetActive(true);
+            gun3.SetActive(false);
             b = 3;
         }
         else
         {
-            this.gun1.SetActive(false);
-            this.gun2.SetActive(false);
-            this.gun3.SetActive(true);
+            gun1.SetActive(false);
+            gun2.SetActive(false);
+            gun3.SetActive(true);
             b = 5;
         }
     }
