@@ -10,7 +10,6 @@ public Transform target;
 public Transform origin;
 public int moveSpeed = 0;
 public int rotationSpeed = 0;
-private Transform originalpos;
 public GameObject[] bullets;
 public GameObject parentObject;
 public PathManager[] paths;
@@ -18,7 +17,6 @@ private PathManager currentpath;
 public TrailRenderer[] lines;
 private bool bulletmovement;
 private bool once;
-private int a;
 
 	void Awake(){
 
@@ -100,8 +98,6 @@ private bool is_active;
 
 		}
 			if (!bulletmovement && target != null) {
-
-				Vector3 direction = target.position - transform.position;
 
 				bullets [index].GetComponent<splineMove> ().enabled = true;
 				parentObject.GetComponent<Animation>().Play("Fire");

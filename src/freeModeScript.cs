@@ -46,13 +46,11 @@ public class freeModeScript : MonoBehaviour {
 	static float newSpeed;
 	public float delay = 1f;
 	public float animSpeed = 2f;
-	static int deathCount = 0;
 	private List<GameObject> objects = new List<GameObject>();
 
 	static bool once = false;
 
 	private int prisonCoount = 0;
-	private int totalPrison = 0;
 	private int escapeCount = 0;
 
 	static int currentBestScore = 0 ;
@@ -62,11 +60,9 @@ public class freeModeScript : MonoBehaviour {
 
 	void OnEnable()
 	{
-		deathCount = 0;
-
 		// Removed again in OnDisable; the two calls must stay paired or a reloaded scene would
 		// count each escape more than once.
-		destroyPrisoner.escaped += new destroyPrisoner.OnEscaped (onEscapeTrigger);
+		destroyPrisoner.escaped += onEscapeTrigger;
 	
 	}
 
@@ -231,7 +227,7 @@ public class freeModeScript : MonoBehaviour {
 			}
 			// number % 5 cycles spawn points and paths together, so each array needs at least 5
 			// entries.
-			GameObject a = Instantiate (prefebs[Random.Range(0,prefebs.Length)], spawnPopints[number % 5].transform.position, spawnPopints[number%5].transform.rotation) as GameObject;
+			GameObject a = Instantiate (prefebs[Random.Range(0,prefebs.Length)], spawnPopints[number % 5].transform.position, spawnPopints[number%5].transform.rotation);
 		
 			a.GetComponent<splineMove> ().SetPath(paths[number % 5]);
 			a.GetComponent<splineMove> ().enabled = true;
@@ -468,7 +464,7 @@ public class freeModeScript : MonoBehaviour {
 	void OnDisable()
 	{
 
-		destroyPrisoner.escaped -= new destroyPrisoner.OnEscaped (onEscapeTrigger);
+		destroyPrisoner.escaped -= onEscapeTrigger;
 
 		CancelInvoke ("SpawnPrisoner");
 	}
