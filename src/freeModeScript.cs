@@ -50,7 +50,7 @@ public class freeModeScript : MonoBehaviour {
 
 	static bool once = false;
 
-	private int prisonCoount = 0;
+	private int prisonCount = 0;
 	private int escapeCount = 0;
 
 	static int currentBestScore = 0 ;
@@ -94,7 +94,7 @@ public class freeModeScript : MonoBehaviour {
 	{
 		
 		escapeCount = 0;
-		prisonCoount = 0;
+		prisonCount = 0;
 		once = false;
 		newSpeed = speed;
 		newDelay = delay;
@@ -176,11 +176,11 @@ public class freeModeScript : MonoBehaviour {
 	void spawnPrisonAfterWatchVideo()
 	{
 
-		if (prisonCoount < 5) {
+		if (prisonCount < 5) {
 
 			SpawnPrisoner ();
 
-			prisonCoount++;
+			prisonCount++;
 
 
 		} else {
@@ -223,24 +223,24 @@ public class freeModeScript : MonoBehaviour {
 			if (AfterDelayCalled == true) {
 				AfterDelayCalled = false;
 
-				DealyFunction ();
+				ApplyNewDelay ();
 			}
 			// number % 5 cycles spawn points and paths together, so each array needs at least 5
 			// entries.
-			GameObject a = Instantiate (prefebs[Random.Range(0,prefebs.Length)], spawnPopints[number % 5].transform.position, spawnPopints[number%5].transform.rotation);
+			GameObject prisoner = Instantiate (prefebs[Random.Range(0,prefebs.Length)], spawnPopints[number % 5].transform.position, spawnPopints[number%5].transform.rotation);
 		
-			a.GetComponent<splineMove> ().SetPath(paths[number % 5]);
-			a.GetComponent<splineMove> ().enabled = true;
-			a.GetComponent<splineMove> ().speed = speed;
-			a.GetComponent<Animation> () ["run"].speed = animSpeed;
-			a.GetComponent<Animation> ().Play ("run");
+			prisoner.GetComponent<splineMove> ().SetPath(paths[number % 5]);
+			prisoner.GetComponent<splineMove> ().enabled = true;
+			prisoner.GetComponent<splineMove> ().speed = speed;
+			prisoner.GetComponent<Animation> () ["run"].speed = animSpeed;
+			prisoner.GetComponent<Animation> ().Play ("run");
 			Debug.Log ("animation playes here ");
-			a.GetComponent<DamageManager>().killedCount = KilledCount ;
+			prisoner.GetComponent<DamageManager>().killedCount = KilledCount ;
 			number++;
 
 
 
-			objects.Add (a);
+			objects.Add (prisoner);
 
 		} else {
 			
@@ -251,7 +251,7 @@ public class freeModeScript : MonoBehaviour {
 
 	public void prisonDeadCount()
 	{
-		int count1 = PlayerPrefs.GetInt ("deadCount", 0);
+		int savedDeadCount = PlayerPrefs.GetInt ("deadCount", 0);
 
 		if (escapeCount == 2) {
 			chnaces [0].SetActive (true);
@@ -312,13 +312,13 @@ public class freeModeScript : MonoBehaviour {
 					CancelInvoke("SpawnPrisoner");
 					gameFail ();
 
-					GameObject a = null;
+					GameObject prisoner = null;
 					for (int i = 0; i < objects.Count; i++) 
 					{
-						a = objects [i];
-						if (a != null) 
+						prisoner = objects [i];
+						if (prisoner != null) 
 						{
-							a.GetComponent<splineMove> ().Pause ();
+							prisoner.GetComponent<splineMove> ().Pause ();
 
 						}
 					}
@@ -330,11 +330,11 @@ public class freeModeScript : MonoBehaviour {
 		}
 
 
-			countText.text = count1.ToString();
+			countText.text = savedDeadCount.ToString();
 		
 
 
-		if (count1 == 2) {
+		if (savedDeadCount == 2) {
 			chnaces [0].SetActive (true);
 			chnaces [1].SetActive (true);
 
@@ -372,7 +372,7 @@ public class freeModeScript : MonoBehaviour {
 
 
 
-	void DealyFunction()
+	void ApplyNewDelay()
 	{
 		AfterDelayCalled = false;
 
@@ -381,12 +381,12 @@ public class freeModeScript : MonoBehaviour {
 	}
 	void gameFail()
 	{
-		int count1 = 0;
+		int killCount = 0;
 		int currentLevelNumber = PlayerPrefs.GetInt ("levelNumber", 1);
 
 		if (currentLevelNumber == 21)
 		{
-			count1 = PlayerPrefs.GetInt ("killCountInEasyMode", 0);
+			killCount = PlayerPrefs.GetInt ("killCountInEasyMode", 0);
 
 			watchVideoEasyMode.SetActive (true);
 			watchVideoHardMode.SetActive (false);
@@ -394,7 +394,7 @@ public class freeModeScript : MonoBehaviour {
 
 		else if (currentLevelNumber == 22)
 		{
-			count1 = PlayerPrefs.GetInt ("killCountInHardMode", 0);
+			killCount = PlayerPrefs.GetInt ("killCountInHardMode", 0);
 			watchVideoEasyMode.SetActive (false);
 			watchVideoHardMode.SetActive (true);
 		}
@@ -402,7 +402,7 @@ public class freeModeScript : MonoBehaviour {
 
 		// The player is shown the top-player message only when their kills beat the fetched top
 		// score.
-		if(count1 > GoogleGameCenter.topScoreInfo.score)
+		if(killCount > GoogleGameCenter.topScoreInfo.score)
 		{
 
 			GameFailText.text = "Congratulations you are now World's No. 1 Sniper. Keep your place by playing regularly.!";
@@ -417,7 +417,7 @@ public class freeModeScript : MonoBehaviour {
 
 		// This value is kept so that incentivizeUsers can put the kill count back after the
 		// rewarded video.
-		currentBestScore = count1;
+		currentBestScore = killCount;
 
 
 		levelFailScript.FailClick ();
@@ -437,14 +437,14 @@ public class freeModeScript : MonoBehaviour {
 		once = false;
 
 		numberOfPrisonsEscaped (2);
-		GameObject a = null;
-		prisonCoount = 0;
+		GameObject prisoner = null;
+		prisonCount = 0;
 		for (int i = 0; i < objects.Count; i++) 
 		{
-			a = objects [i];
-			if (a != null) 
+			prisoner = objects [i];
+			if (prisoner != null) 
 			{
-				Destroy (a);
+				Destroy (prisoner);
 
 			}
 		}
