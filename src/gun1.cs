@@ -9,7 +9,7 @@ public class gun1 : MonoBehaviour {
 	public GameObject zoomoff;
 	public GameObject zoomwalabutton;
 
-	private int b;
+	private int bulletsLeft;
 
 	// Use this for initialization
 	void Awake(){
@@ -24,8 +24,8 @@ public class gun1 : MonoBehaviour {
 
 	void Start () {
 
-		b = arbazstaticclass.bullets;
-		for (int i = 0; i < b; i++) {
+		bulletsLeft = arbazstaticclass.bullets;
+		for (int i = 0; i < bulletsLeft; i++) {
 
 			bullets [i].SetActive (true);
 		}
@@ -52,16 +52,16 @@ public class gun1 : MonoBehaviour {
 	/// </summary>
 	void Update () {
 
-		b = arbazstaticclass.bullets;
+		bulletsLeft = arbazstaticclass.bullets;
 		// bullets must have at least assaultmodelevel1 entries, and bullets must stay between 0
 		// and that capacity.
-		for (int i = 0; i < arbazstaticclass.assaultmodelevel1-b ; i++) {
+		for (int i = 0; i < arbazstaticclass.assaultmodelevel1-bulletsLeft ; i++) {
 			
 			bullets [i].SetActive (false);
 		  
 		}
 
-		for (int i = arbazstaticclass.assaultmodelevel1-b; i < arbazstaticclass.assaultmodelevel1; i++) {
+		for (int i = arbazstaticclass.assaultmodelevel1-bulletsLeft; i < arbazstaticclass.assaultmodelevel1; i++) {
 			bullets [i].SetActive (true);
 		}
 	}

@@ -8,10 +8,10 @@ public class gun2button : MonoBehaviour
     public GameObject gun3;
     public GameObject[] bullets;
     public int totalbullets;
-    private int b = 3;
+    private int bulletsLeft = 3;
 
     /// <summary>
-    /// The b set in Awake is replaced by the static bullet count on the first Update.
+    /// The bulletsLeft set in Awake is replaced by the static bullet count on the first Update.
     /// </summary>
     void Awake()
     {
@@ -21,14 +21,14 @@ public class gun2button : MonoBehaviour
             gun1.SetActive(false);
             gun2.SetActive(true);
             gun3.SetActive(false);
-            b = 3;
+            bulletsLeft = 3;
         }
         else
         {
             gun1.SetActive(false);
             gun2.SetActive(false);
             gun3.SetActive(true);
-            b = 5;
+            bulletsLeft = 5;
         }
     }
 
@@ -45,14 +45,14 @@ public class gun2button : MonoBehaviour
     void Update()
     {
 		
-        b = arbazstaticclass.bullets;
+        bulletsLeft = arbazstaticclass.bullets;
         for (int i = 0; i < bullets.Length; i++)
         {
             bullets[i].SetActive(false);
         }
 
 
-        for (int i = 0; i < b && i < bullets.Length; i++)
+        for (int i = 0; i < bulletsLeft && i < bullets.Length; i++)
         {
             bullets[i].SetActive(true);
         }

@@ -9,7 +9,7 @@ public class gun3 : MonoBehaviour {
 	public GameObject zoomoff;
 	public GameObject zoomwalabutton;
 
-	private int b;
+	private int bulletsLeft;
 
 	// Use this for initialization
 	void Awake(){
@@ -24,8 +24,8 @@ public class gun3 : MonoBehaviour {
 
 	void Start () {
 
-		b = arbazstaticclass.bullets;
-		for (int i = 0; i < b; i++) {
+		bulletsLeft = arbazstaticclass.bullets;
+		for (int i = 0; i < bulletsLeft; i++) {
 
 			bullets3 [i].SetActive (true);
 		}
@@ -49,14 +49,14 @@ public class gun3 : MonoBehaviour {
 	/// </summary>
 	void Update () {
 
-		b = arbazstaticclass.bullets;
-		for (int i = 0; i < arbazstaticclass.assaultmodelevel1-b ; i++) {
+		bulletsLeft = arbazstaticclass.bullets;
+		for (int i = 0; i < arbazstaticclass.assaultmodelevel1-bulletsLeft ; i++) {
 
 			  bullets3 [i].SetActive (false);
 
 		}
 
-		for (int i = arbazstaticclass.assaultmodelevel1-b; i < arbazstaticclass.assaultmodelevel1; i++) {
+		for (int i = arbazstaticclass.assaultmodelevel1-bulletsLeft; i < arbazstaticclass.assaultmodelevel1; i++) {
 			bullets3 [i].SetActive (true);
 		}
 

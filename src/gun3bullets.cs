@@ -10,7 +10,7 @@ public class gun3bullets : MonoBehaviour {
 	public GameObject zoomwalabutton;
 
 
-	private int b;
+	private int bulletsLeft;
 
 	// Use this for initialization
 	void Awake(){
@@ -25,8 +25,8 @@ public class gun3bullets : MonoBehaviour {
 
 	void Start () {
 
-		b = arbazstaticclass.bullets;
-		for (int i = 0; i < b; i++) {
+		bulletsLeft = arbazstaticclass.bullets;
+		for (int i = 0; i < bulletsLeft; i++) {
 
 			bullets [i].SetActive (true);
 		}
@@ -54,14 +54,14 @@ public class gun3bullets : MonoBehaviour {
 	/// </summary>
 	void Update () {
 
-		b = arbazstaticclass.bullets;
-		for (int i = 0; i < arbazstaticclass.assaultmodelevel1-b ; i++) {
+		bulletsLeft = arbazstaticclass.bullets;
+		for (int i = 0; i < arbazstaticclass.assaultmodelevel1-bulletsLeft ; i++) {
 
 			  bullets [i].SetActive (false);
 
 		}
 
-		for (int i = arbazstaticclass.assaultmodelevel1-b; i < arbazstaticclass.assaultmodelevel1; i++) {
+		for (int i = arbazstaticclass.assaultmodelevel1-bulletsLeft; i < arbazstaticclass.assaultmodelevel1; i++) {
 			bullets [i].SetActive (true);
 		}
 
